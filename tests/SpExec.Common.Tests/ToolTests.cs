@@ -131,7 +131,7 @@ namespace SpExec.Common.Tests
             ButtonTool save = new ButtonTool(command, "_Save");
             group.AddTool(open);
             group.AddTool(save);
-            Assert.Equal(new[] { "Tools", "Tools" }, changes);
+            Assert.Equal(new[] { "Tools", "IsVisible", "HasNotVisibleItems", "Tools", "IsVisible", "HasNotVisibleItems" }, changes);
             Assert.Same(group, open.Group);
             Assert.Equal(new[] { open, save }, group.Tools);
             Assert.False(group.IsVisible);
@@ -149,6 +149,18 @@ namespace SpExec.Common.Tests
             group.RemoveTool(save);
             Assert.Null(save.Group);
             Assert.Equal(new[] { open }, group.Tools);
+
+            // Removing the only visible tool, and adding a visible tool to an empty group,
+            // change the group's visibility and raise it.
+            group.RemoveTool(open);
+            changes.Clear();
+            group.AddTool(save);
+            Assert.True(group.IsVisible);
+            Assert.Equal(new[] { "Tools", "IsVisible", "HasNotVisibleItems" }, changes);
+            changes.Clear();
+            group.RemoveTool(save);
+            Assert.False(group.IsVisible);
+            Assert.Equal(new[] { "Tools", "IsVisible", "HasNotVisibleItems" }, changes);
 
             changes.Clear();
             group.Name = "Edit";

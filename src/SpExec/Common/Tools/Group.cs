@@ -83,26 +83,35 @@ namespace SpExec.Common.Tools
         {
             Trace.LogEnter(nameof(Group), nameof(Tools_CollectionChanged));
 
-            // Removals carry no NewItems, so removing a tool neither unsubscribes its handler nor
-            // raises a Tools change.
+            // A removed tool loses its visibility handler, and any change of the tools also changes
+            // both derived group properties, so all three are raised.
+            if (collectionChangedEventArgs.OldItems != null)
+            {
+                foreach (ButtonTool tool in collectionChangedEventArgs.OldItems)
+                    tool.PropertyChanged -= Tool_PropertyChanged;
+            }
+
             if (collectionChangedEventArgs.NewItems != null)
             {
                 foreach (ButtonTool tool in collectionChangedEventArgs.NewItems)
                 {
-                    tool.PropertyChanged +=
-                        delegate (object s, PropertyChangedEventArgs e)
-                            {
-                                // A tool's visibility change also changes both derived group
-                                // properties, so both are raised.
-                                if (e.PropertyName == tool.GetPropertyName(x => x.IsVisible))
-                                {
-                                    RaisePropertyChanged(_IsGroupVisibleChangedArgs);
-                                    RaisePropertyChanged(_IsHasNotVisibleItemsChangedArgs);
-                                }
-                            };
+                    tool.PropertyChanged += Tool_PropertyChanged;
                 }
+            }
 
-                RaisePropertyChanged(_ToolsChangedArgs);
+            RaisePropertyChanged(_ToolsChangedArgs);
+            RaisePropertyChanged(_IsGroupVisibleChangedArgs);
+            RaisePropertyChanged(_IsHasNotVisibleItemsChangedArgs);
+        }
+
+        private void Tool_PropertyChanged(object s, PropertyChangedEventArgs e)
+        {
+            // A tool's visibility change also changes both derived group
+            // properties, so both are raised.
+            if (e.PropertyName == ((ButtonTool)s).GetPropertyName(x => x.IsVisible))
+            {
+                RaisePropertyChanged(_IsGroupVisibleChangedArgs);
+                RaisePropertyChanged(_IsHasNotVisibleItemsChangedArgs);
             }
         }
         

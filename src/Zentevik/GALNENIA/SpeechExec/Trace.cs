@@ -134,7 +134,10 @@ namespace Zentevik.GALNENIA.SpeechExec
                 ModuleLogger.Error(Internal.ExceptionManagement.ExceptionManager.ExceptionString(exception));
             }
             else
+            {
                 Logger.LogError(message);
+                Logger.LogError(exception);
+            }
          }
 
         internal static void LogError(string message)
