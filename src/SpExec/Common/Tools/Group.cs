@@ -24,7 +24,7 @@ namespace SpExec.Common.Tools
         private static readonly System.ComponentModel.PropertyChangedEventArgs _IsGroupVisibleChangedArgs =
             CreateArgs<Group>(o => o.IsVisible);
 
-        private static readonly System.ComponentModel.PropertyChangedEventArgs _IsHasNotVisibleItemsChangedArgs =
+        private static readonly System.ComponentModel.PropertyChangedEventArgs _HasNotVisibleItemsChangedArgs =
             CreateArgs<Group>(o => o.HasNotVisibleItems);
 
         private string _Text;
@@ -101,7 +101,7 @@ namespace SpExec.Common.Tools
 
             RaisePropertyChanged(_ToolsChangedArgs);
             RaisePropertyChanged(_IsGroupVisibleChangedArgs);
-            RaisePropertyChanged(_IsHasNotVisibleItemsChangedArgs);
+            RaisePropertyChanged(_HasNotVisibleItemsChangedArgs);
         }
 
         private void Tool_PropertyChanged(object s, PropertyChangedEventArgs e)
@@ -111,7 +111,7 @@ namespace SpExec.Common.Tools
             if (e.PropertyName == ((ButtonTool)s).GetPropertyName(x => x.IsVisible))
             {
                 RaisePropertyChanged(_IsGroupVisibleChangedArgs);
-                RaisePropertyChanged(_IsHasNotVisibleItemsChangedArgs);
+                RaisePropertyChanged(_HasNotVisibleItemsChangedArgs);
             }
         }
         
