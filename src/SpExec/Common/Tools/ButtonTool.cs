@@ -97,18 +97,18 @@ namespace SpExec.Common.Tools
         /// </summary>
         /// <typeparam name="ObservedType">The type of the object whose properties to observe.</typeparam>
         /// <typeparam name="PropertyType">The type of the property to observe.</typeparam>
-        /// <typeparam name="Tool">The type of the ButtonTool type.</typeparam>
+        /// <typeparam name="ToolType">The type of the command tool.</typeparam>
         /// <param name="commandTool">The instance of the tool that will control event handling.</param>
         /// <param name="observedObject">The object whose properties to observe.</param>
         /// <param name="propertyExpression">Expression referencing given observed object's properties.</param>
         /// <param name="isGoingOn">Method used to determine if the observed property state.</param>
-        public static Tool AttachIsGoingOnToProperty<ObservedType, PropertyType, Tool>(
-            this Tool commandTool,
+        public static ToolType AttachIsGoingOnToProperty<ObservedType, PropertyType, ToolType>(
+            this ToolType commandTool,
             ObservedType observedObject,
             System.Linq.Expressions.Expression<System.Func<ObservedType, PropertyType>> propertyExpression,
             System.Predicate<ObservedType> isGoingOn)
             where ObservedType : System.ComponentModel.INotifyPropertyChanged
-            where Tool : CommandTool
+            where ToolType : CommandTool
         {
             // Resolved once up front so the handler compares names without evaluating the
             // expression again.
